@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Dialog : MonoBehaviour {
+
+	/// <summary>
+	/// Draws nothing.
+	/// </summary>
+	void OnGUI()
+	{
+	}
+}
