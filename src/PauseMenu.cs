@@ -21,11 +21,10 @@ public class PauseMenu : MonoBehaviour {
 	private float native_height= 1050;
 
 	/// <summary>
-	/// Only acts in Normal state, so pause and death are ignored during dialogs or while already
-	/// locked.
+	/// Only acts in Normal state or while paused, so pause and death are ignored during dialogs.
 	/// </summary>
 	void Update(){
-		if(Player.Instance.currState != Player.State.Normal)return;
+		if(Player.Instance.currState != Player.State.Normal && !paused)return;
 
 		// Death locks the player, which moves the state to Dialog, so this branch runs once.
 		if(playerStats.health <= 0){
