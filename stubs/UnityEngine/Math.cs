@@ -89,6 +89,7 @@ namespace UnityEngine
 	{
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public record struct Rect(float x, float y, float width, float height);
