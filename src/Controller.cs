@@ -17,10 +17,15 @@ public class Controller : MonoBehaviour {
 	void Update () {
 		// Counts down the weapon switch delay every frame, even while attacking.
 		if(changeCooldown > 0) changeCooldown -= Time.deltaTime;
+		if(cooldown > 0) cooldown -= Time.deltaTime;
 
 		if(Input.GetMouseButton(0) && cooldown <= 0){
 			
 			Player.Instance.UseCurrItem();
+
+			// Holding the button uses the held weapon once per its cooldown.
+			if(Player.Instance.inventory.HasWeapon())
+				cooldown = Player.Instance.inventory.GetCurrentWeapon().cooldown;
 			
 		}else{
 			

@@ -125,9 +125,28 @@ public class Player : MonoBehaviour {
 
 	}
 	
+	/// <summary>
+	/// Uses the held weapon on what lies within 3 ahead of the main camera: a door there is
+	/// checked, a magic weapon casts, any other weapon swings and hits what has Stats.
+	/// </summary>
 	public void UseCurrItem(){
+		if(currState != State.Normal || !inventory.HasWeapon())
+			return;
 
+		GameObject p = GameObject.FindGameObjectWithTag("Player");
+		Weapon w = inventory.GetCurrentWeapon();
+		RaycastHit hit;
+		bool inReach = Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, 3);
 
+		if(inReach && hit.collider.GetComponent<DoorManager>()){
+			hit.collider.GetComponent<DoorManager>().checkDoor();
+		}else if(w.baseType == WeaponType.MAGIC){
+			p.GetComponentsInChildren<SpellCaster>()[0].CastSpell(w);
+		}else{
+			w.playerModel.GetComponent<WeaponScript>().Attack();
+			if(inReach && hit.collider.GetComponent<Stats>())
+				BattleHandler.Instance.meleeHitNPC(p, hit.collider.gameObject, w);
+		}
 	}
 
 	public void show(){

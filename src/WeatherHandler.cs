@@ -107,6 +107,8 @@ public class WeatherHandler : MonoBehaviour {
 	/// Resets the weather to default (clear)
 	/// </summary>
 	public void resetWeather(){
+		activateRain(false);
+		activateFog(false,Color.clear);
 	}
 	#endregion
 	

@@ -175,6 +175,49 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
+		/// <summary>The box around the object's position that rays hit, axis-aligned.</summary>
+		public Vector3 size = Vector3.one;
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public float distance;
+	}
+
+	public static class Physics
+	{
+		/// <summary>The nearest non-trigger collider box within distance; a ray starting inside a box does not hit it.</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit { distance = distance };
+			foreach (Collider c in Frame.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c && !c.isTrigger))
+			{
+				float d = Entry(origin - c.transform.position, direction.normalized, c.size * 0.5f);
+				if (d > 0 && d <= hitInfo.distance)
+					hitInfo = new RaycastHit { collider = c, distance = d };
+			}
+			return hitInfo.collider;
+		}
+
+		/// <summary>Where a ray from o enters the box of half size h around zero; -1 when it misses or starts inside.</summary>
+		static float Entry(Vector3 o, Vector3 d, Vector3 h)
+		{
+			float[] from = { o.x, o.y, o.z }, along = { d.x, d.y, d.z }, half = { h.x, h.y, h.z };
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				if (along[i] == 0)
+				{
+					if (Math.Abs(from[i]) > half[i]) return -1;
+					continue;
+				}
+				float t1 = (-half[i] - from[i]) / along[i], t2 = (half[i] - from[i]) / along[i];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+			}
+			return near <= far ? near : -1;
+		}
 	}
 
 	public class Camera : Behaviour
