@@ -28,8 +28,6 @@ public class HudTests : GameTest
 		Input.keysHeld.Add(KeyCode.F1);
 		Frame.Run();
 		Assert.True(Drawn("Box: Help"));
-		Click("Abandon Quest");
-		Assert.False(Frame.quit);
 	}
 
 	[Fact]

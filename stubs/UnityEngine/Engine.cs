@@ -191,9 +191,10 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit { distance = distance };
+			Vector3 along = direction.normalized;
 			foreach (Collider c in Frame.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c && !c.isTrigger))
 			{
-				float d = Entry(origin - c.transform.position, direction.normalized, c.size * 0.5f);
+				float d = Entry(origin - c.transform.position, along, c.size * 0.5f);
 				if (d > 0 && d <= hitInfo.distance)
 					hitInfo = new RaycastHit { collider = c, distance = d };
 			}
