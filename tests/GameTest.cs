@@ -35,6 +35,23 @@ public abstract class GameTest
 		return g.AddComponent<T>();
 	}
 
+	/// <summary>Loads a scene the host builds and shows its first frame.</summary>
+	protected static void Open(string level)
+	{
+		Scenes.Register();
+		Application.LoadLevel(level);
+		Frame.Run();
+		Frame.Run();
+	}
+
+	/// <summary>Turns the mouse wheel for one frame.</summary>
+	protected static void Wheel(float delta)
+	{
+		Input.axes["Mouse ScrollWheel"] = delta;
+		Frame.Run();
+		Input.axes.Remove("Mouse ScrollWheel");
+	}
+
 	protected static void Run(float seconds)
 	{
 		for (int i = 0; i < Math.Round(seconds / 0.02f); i++)

@@ -16,13 +16,6 @@ public class PlayerTests : GameTest
 		return w;
 	}
 
-	void Wheel(float delta)
-	{
-		Input.axes["Mouse ScrollWheel"] = delta;
-		Frame.Run();
-		Input.axes.Clear();
-	}
-
 	[Fact]
 	public void WheelStepsThroughWeaponsWrappingAtMostOncePerTenthOfASecond()
 	{

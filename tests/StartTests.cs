@@ -4,14 +4,6 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-	static void Open(string level)
-	{
-		Scenes.Register();
-		Application.LoadLevel(level);
-		Frame.Run();
-		Frame.Run();
-	}
-
 	[Fact]
 	public void TitleMenuShowsWeatherTogglesCreditsBeginsTheQuestAndQuits()
 	{

@@ -9,10 +9,7 @@ public class UseTests : GameTest
 
 	public UseTests()
 	{
-		Scenes.Register();
-		Application.LoadLevel("island");
-		Frame.Run();
-		Frame.Run();
+		Open("island");
 		player = GameObject.FindGameObjectWithTag("Player").GetComponent<Stats>();
 		enemy = Frame.Objects.Single(g => g.name == "Enemy").GetComponent<Stats>();
 	}
@@ -44,9 +41,7 @@ public class UseTests : GameTest
 	[Fact]
 	public void SpellsChantThenFlyAlongTheViewAfterSevenTenthsAndHitForTenPlusBonusPlusFire()
 	{
-		Input.axes["Mouse ScrollWheel"] = 1;
-		Frame.Run();
-		Input.axes.Clear();
+		Wheel(1);
 		Assert.True(Drawn("Texture: gesture0"));
 		Mouse(0.02f);
 		Assert.Contains("Animation: chant1", Frame.played);

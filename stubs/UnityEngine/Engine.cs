@@ -192,7 +192,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit { distance = distance };
 			Vector3 along = direction.normalized;
-			foreach (Collider c in Frame.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c && !c.isTrigger))
+			foreach (Collider c in Frame.Active().Select(g => g.GetComponent<Collider>()).Where(c => c && !c.isTrigger))
 			{
 				float d = Entry(origin - c.transform.position, along, c.size * 0.5f);
 				if (d > 0 && d <= hitInfo.distance)
