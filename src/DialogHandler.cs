@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Text.RegularExpressions;
 using System;
+using System.Globalization;
 using UnityEngine;
 public class DialogHandler : MonoBehaviour
 {
@@ -39,6 +40,7 @@ public class DialogHandler : MonoBehaviour
 	public ArrayList converseLines = new ArrayList();
 	public Hashtable subDialogs = new Hashtable();
 	public Texture2D cursor;
+	private GUISkin skin;
 	
 	private bool guiActiv= false;
 	
@@ -58,8 +60,10 @@ public class DialogHandler : MonoBehaviour
 		if(!guiActiv)
 			return;
 			
-		// Loads and copies the skin on every GUI event while a dialog is open.
-		GUI.skin = (GUISkin) Instantiate(Resources.Load("Dialog/DialogGuiSkin"));
+		// Loads and copies the skin once, on the first GUI event of an open dialog.
+		if(skin == null)
+			skin = (GUISkin) Instantiate(Resources.Load("Dialog/DialogGuiSkin"));
+		GUI.skin = skin;
 		float rx = Screen.width / native_width;
 		float ry = Screen.height / native_height;
 		
@@ -245,7 +249,7 @@ public class DialogHandler : MonoBehaviour
 	{
 		string[] attributes = create.Substring(4).Split(';');
 		// Format is "CRT path;x;y;z" with a Resources path and no rotation.
-		GameObject tmp = (GameObject)Instantiate(Resources.Load(attributes[0].Trim()), new Vector3(float.Parse(attributes[1].Trim()), float.Parse(attributes[2].Trim()), float.Parse(attributes[3].Trim()) ), new Quaternion());
+		GameObject tmp = (GameObject)Instantiate(Resources.Load(attributes[0].Trim()), new Vector3(float.Parse(attributes[1].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[2].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[3].Trim(), CultureInfo.InvariantCulture) ), new Quaternion());
 	}
 	
 	void SayCommand(string sayThis)
@@ -308,12 +312,12 @@ public class DialogHandler : MonoBehaviour
 			string[] attributes = cmdVal.Split(';');			
 			Debug.Log("Moving NPC to: x:"+attributes[0]+"y:"+attributes[1]+"z:"+attributes[2]);
 			// Moves the NPC's parent, not the NPC object itself.
-			npc.transform.parent.transform.position = new Vector3(float.Parse(attributes[0].Trim()), float.Parse(attributes[1].Trim()), float.Parse(attributes[2].Trim()) );
+			npc.transform.parent.transform.position = new Vector3(float.Parse(attributes[0].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[1].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[2].Trim(), CultureInfo.InvariantCulture) );
 		
 		}else if(cmdStr.Contains("MVP")){
 			string[] attributes = cmdVal.Split(';');			
 			Debug.Log("Moving Player to: x:"+attributes[0]+"y:"+attributes[1]+"z:"+attributes[2]);
-			GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(float.Parse(attributes[0].Trim()), float.Parse(attributes[1].Trim()), float.Parse(attributes[2].Trim()) );
+			GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(float.Parse(attributes[0].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[1].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[2].Trim(), CultureInfo.InvariantCulture) );
 		
 		}else if(cmdStr.Contains("POX OFF")){
 			npc.GetComponent<NPC>().autoDialog=false;

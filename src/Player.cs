@@ -31,7 +31,7 @@ public class Player : MonoBehaviour {
 		Dialog
 	}
 	/// <summary>
-	/// FixPlayer switches this between Normal and Dialog; PauseMenu only reacts while Normal.
+	/// FixPlayer switches this between Normal and Dialog; PauseMenu only reacts while Normal or paused.
 	/// </summary>
 	public State currState = State.Normal;
 
@@ -55,7 +55,7 @@ public class Player : MonoBehaviour {
 	/// <value>Player</value>
 	public static Player Instance{
 		// Creates a persistent Player and looks up the tagged player object; a scene-placed Player
-		// replaces it in Start.
+		// replaces it in Start, and the created one then removes itself in its own Start.
 		get{
 			if(instance == null){
 				Debug.Log("Starte Player System.");
@@ -70,6 +70,11 @@ public class Player : MonoBehaviour {
 	}
 	
 	void Start () {
+		// Only the getter's Player has no parent; it gives way to a scene-placed Player that took over.
+		if(transform.parent == null && instance != this){
+			Destroy(gameObject);
+			return;
+		}
 		// Touching Instance first guarantees the static reference exists before it is overwritten
 		// with this component.
 		Instance.enabled = true;
@@ -79,7 +84,7 @@ public class Player : MonoBehaviour {
 		InvokeRepeating("RechargePlayer",10,2);
 		
 		//Vom Parent zum Conatiner!
-		DontDestroyOnLoad(this.transform.parent);
+		DontDestroyOnLoad(this.transform.root);
 
 		Debug.Log("Startttttttttttttt");
 

@@ -8,7 +8,7 @@ public class TeleporterHandler : MonoBehaviour {
 	private Texture2D originalCursor;
 
 	/// <summary>
-	/// Keyed by teleporter name; every teleporter used once stays listed as a menu destination.
+	/// Keyed by teleporter name; every list teleporter used once stays listed as a menu destination.
 	/// </summary>
 	private Hashtable teleporterTable = new Hashtable();
 
@@ -97,12 +97,12 @@ public class TeleporterHandler : MonoBehaviour {
 	public void ShowTeleportMenu(Teleporter t){
 
 		//Add new one to list:
-		if(teleporterTable[t.name] == null){
+		if(t.listTeleporter && (Teleporter)teleporterTable[t.name] == null){
 			Debug.Log("Adding Teleporter to List.");
 			teleporterTable[t.name] = t;
 		}
 
-		if(t.directTarget){
+		if(t.directTarget || teleporterTable.Count==0){
 			TeleportPlayer(t);
 		}else{
 			//Show menu

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,9 @@ public class DialogTests : GameTest
 		Talk("NAME: Sage\n// a comment\nDESC: An old man.\nSAY Hello.\nASK \"Well?\" {\nKEY \"Yes\" {\nSAY Good.\nBYE\n}\nKEY \"No\" {\nBYE\n}\n}\n");
 		Assert.True(Drawn("Box: Sage") && Drawn("Button: Proceed..."));
 		Assert.Contains("An old man.\n\nSage:   Hello.", Text);
+		GUISkin skin = GUI.skin;
+		Frame.Run();
+		Assert.Same(skin, GUI.skin);
 		Assert.True(Locked);
 		Assert.Equal(0.2f, AudioHandler.Instance.GetComponent<AudioSource>().volume);
 
@@ -77,12 +81,15 @@ public class DialogTests : GameTest
 	public void CommandsGiveExperienceMoveCreatePlayAndStopTheProximityDialog()
 	{
 		Resource("Converse/hi.wav", "");
-		Talk("AUDPATH: Converse/\nCMD AXP 15\nCMD MOV 1;2;3\nCMD MVP 4;5;6\nCMD TXT hello\nCMD POX OFF\nCRT LightRain;7;8;9\nAUD hi\nBYE\n");
+		// on a system that writes decimals with a comma
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Talk("AUDPATH: Converse/\nCMD AXP 15\nCMD MOV 1.5;2;3\nCMD MVP 4;5.5;6\nCMD TXT hello\nCMD POX OFF\nCRT LightRain;7;8;9.5\nAUD hi\nBYE\n");
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Assert.Equal(15, player.openStatPoints);
-		Assert.Equal(new Vector3(1, 2, 3), npc.transform.parent.position);
-		Assert.Equal(new Vector3(4, 5, 6), player.transform.position);
+		Assert.Equal(new Vector3(1.5f, 2, 3), npc.transform.parent.position);
+		Assert.Equal(new Vector3(4, 5.5f, 6), player.transform.position);
 		Assert.False(npc.autoDialog);
-		Assert.Equal(new Vector3(7, 8, 9), Frame.Objects.Single(g => g.name == "LightRain(Clone)").transform.position);
+		Assert.Equal(new Vector3(7, 8, 9.5f), Frame.Objects.Single(g => g.name == "LightRain(Clone)").transform.position);
 		Assert.Contains("Sound: hi(Clone)", Frame.played);
 	}
 

@@ -73,4 +73,15 @@ public class PlayerTests : GameTest
 		Frame.Run();
 		Assert.Equal(2, head.transform.localPosition.y);
 	}
+
+	[Fact]
+	public void ThePlayerPlacedInASceneStaysTheOneThatActsAndRecharges()
+	{
+		Player placed = Make<Player>("Body");
+		placed.transform.parent = new GameObject("Container").transform;
+		player.health = 50;
+		Run(10.1f);
+		Assert.Same(placed, Player.Instance);
+		Assert.Equal(53, player.health);
+	}
 }

@@ -33,6 +33,14 @@ public class WorldTests : GameTest
 		Assert.Equal(north.pos, player.transform.position);
 		Assert.Contains("Sound: whoosh", Frame.played);
 		Assert.False(Locked || Drawn("Mata Jumppoint"));
+
+		// a new scene's gate of the same name takes the old one's place
+		Object.Destroy(north.gameObject);
+		Frame.Run();
+		north = Gate("North", new Vector3(2, 0, 0));
+		Touch(north, player);
+		Click("North");
+		Assert.Equal(north.pos, player.transform.position);
 	}
 
 	[Fact]
@@ -51,6 +59,15 @@ public class WorldTests : GameTest
 		Touch(lone, player);
 		Click("Lone");
 		Assert.Equal(lone.dest, player.transform.position);
+
+		Frame.Reset();
+		player = MakePlayer();
+		Teleporter unlisted = Gate("Unlisted", new Vector3(4, 0, 0));
+		unlisted.listTeleporter = false;
+		unlisted.hasDirectTarget = true;
+		Touch(unlisted, player);
+		Assert.Equal(unlisted.dest, player.transform.position);
+		Assert.False(Locked || Drawn("Mata Jumppoint"));
 	}
 
 	[Fact]

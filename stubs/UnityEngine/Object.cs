@@ -44,6 +44,8 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
+			if (Dead(target))
+				throw new ArgumentException("The Object you want to keep is null.");
 			if (target is Component c) target = c.gameObject;
 			if (target is GameObject g) g.transform.root.gameObject.kept = true;
 		}
