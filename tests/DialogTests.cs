@@ -82,9 +82,10 @@ public class DialogTests : GameTest
 	{
 		Resource("Converse/hi.wav", "");
 		// on a system that writes decimals with a comma
+		CultureInfo culture = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Talk("AUDPATH: Converse/\nCMD AXP 15\nCMD MOV 1.5;2;3\nCMD MVP 4;5.5;6\nCMD TXT hello\nCMD POX OFF\nCRT LightRain;7;8;9.5\nAUD hi\nBYE\n");
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = culture;
 		Assert.Equal(15, player.openStatPoints);
 		Assert.Equal(new Vector3(1.5f, 2, 3), npc.transform.parent.position);
 		Assert.Equal(new Vector3(4, 5.5f, 6), player.transform.position);
