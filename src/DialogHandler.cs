@@ -91,7 +91,6 @@ public class DialogHandler : MonoBehaviour
 		}else if(answers.Count>0){
 		
 			// Iterating over a copy, since clicking an answer clears answers during the loop.
-			Hashtable reanswers = (Hashtable)answers.Clone();
 			foreach(DictionaryEntry ans in (Hashtable)answers.Clone())
 			{
 				string answer = Format((string)ans.Value);
@@ -249,7 +248,7 @@ public class DialogHandler : MonoBehaviour
 	{
 		string[] attributes = create.Substring(4).Split(';');
 		// Format is "CRT path;x;y;z" with a Resources path and no rotation.
-		GameObject tmp = (GameObject)Instantiate(Resources.Load(attributes[0].Trim()), new Vector3(float.Parse(attributes[1].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[2].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[3].Trim(), CultureInfo.InvariantCulture) ), new Quaternion());
+		Instantiate(Resources.Load(attributes[0].Trim()), new Vector3(float.Parse(attributes[1].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[2].Trim(), CultureInfo.InvariantCulture), float.Parse(attributes[3].Trim(), CultureInfo.InvariantCulture) ), new Quaternion());
 	}
 	
 	void SayCommand(string sayThis)
