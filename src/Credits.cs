@@ -73,8 +73,8 @@ public class Credits : MonoBehaviour {
 		
 		
 		//TITLE:
-		int wmx = 72;
-		int wmy = 72;
+		int cursorWidth = 72;
+		int cursorHeight = 72;
 		
 		//Titel logo
 		GUI.DrawTexture (new Rect (40f, 50f, 820f, 283f), titleLogo);
@@ -93,7 +93,7 @@ public class Credits : MonoBehaviour {
 		GUI.Label(new Rect( rstBtX , rstBtY , Sx,Sy), creds2);
 		
 		//Mouse cursor
-		GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, wmx, wmy), originalCursor);
+		GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, cursorWidth, cursorHeight), originalCursor);
 		
 	}
 	

@@ -94,8 +94,8 @@ public class MainMenu : MonoBehaviour {
 		}
 		
 		//TITLE:
-		int wmx = 72;
-		int wmy = 72;
+		int cursorWidth = 72;
+		int cursorHeight = 72;
 		
 		//Titel logo
 		GUI.DrawTexture (new Rect (40f, 150f, 820f, 283f), titleLogo);
@@ -120,7 +120,7 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		//Mouse cursor
-		GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, wmx, wmy), originalCursor);
+		GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, cursorWidth, cursorHeight), originalCursor);
 		
 	}
 	

@@ -75,11 +75,11 @@ public class TeleporterHandler : MonoBehaviour {
 		}
 		
 		//Mouse cursor
-		int wmx = 72;
-		int wmy = 72;
+		int cursorWidth = 72;
+		int cursorHeight = 72;
 		
 		if(originalCursor != null)
-			GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, wmx, wmy), originalCursor);
+			GUI.DrawTexture (new Rect (Event.current.mousePosition.x, Event.current.mousePosition.y, cursorWidth, cursorHeight), originalCursor);
 		
 	}
 	
