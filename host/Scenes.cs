@@ -1,5 +1,6 @@
 // The game's scenes, built in code with its own components for Application.LoadLevel: the fewest
-// objects that let a user reach each job. Textures, sounds and materials are blank objects with a name.
+// objects that let a user reach each part of the game. Textures, sounds and materials are blank
+// objects with a name.
 using UnityEngine;
 
 public static class Scenes

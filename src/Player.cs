@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Managanagt die Spielfigur inklusive Inventar
+/// Managt die Spielfigur inklusive Inventar
 /// und aktueller Orientierung.
 /// </summary>
 [RequireComponent( typeof(PlayerInventory) )]
